@@ -279,5 +279,6 @@ public class collectFish : MonoBehaviour {
     }
     public void fishBump()
     {
+        anim.SetTrigger("bump");
     }
 }

@@ -75,9 +75,8 @@ public class levelManager : MonoBehaviour {
         mainMenu = SceneManager.GetSceneByName("mainMenu");
         myAudio = GetComponent<AudioSource>();
 
-        // This is hard-set to 75 every Start. It is never read back from the "maxLevel" key that
-        // the win branch writes.
-        maxLevel = 75;
+        // Read back from the "maxLevel" key that the win branch writes; missing, it reads as 0.
+        maxLevel = PlayerPrefs.GetInt("maxLevel");
 
         fadeSprite = GameObject.Find("fadePanel");
 

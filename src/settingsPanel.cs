@@ -17,8 +17,8 @@ public class settingsPanel : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // The volumes are read once at start from the sliders; later slider moves do not update
-        // these static copies.
+        // The volumes are read once at start from the sliders; musicChange keeps the music's copy
+        // up to date.
         musicVolume = musicSlider.GetComponent<Slider>().value;
         soundVolume = soundSlider.GetComponent<Slider>().value;
     }
@@ -28,7 +28,8 @@ public class settingsPanel : MonoBehaviour {
         
 	}
     public void musicChange() {
-        
+        musicVolume = musicSlider.GetComponent<Slider>().value;
+        GameObject.Find("BGM").GetComponent<AudioSource>().volume = musicVolume;
     }
 
     public void soundChange() {

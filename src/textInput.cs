@@ -27,9 +27,8 @@ public class textInput : MonoBehaviour {
 
     public void saveName()
     {
-        // This checks the stored name, not the field, so the placeholder can be saved as the name
-        // on a first save.
-        if (PlayerPrefs.GetString("name").Length == 0)
+        // An empty field gets the placeholder back.
+        if (nameText.text.Length == 0)
         {
             nameText.text = "Tap here :-)";
         }
