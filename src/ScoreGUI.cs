@@ -53,9 +53,6 @@ public class ScoreGUI : MonoBehaviour {
 	/// Called once per fish (or ice cube) removed, with the chain's length (0 when not from a chain).
 	/// </summary>
 	public void checkAndUpdateGoals(int id, int chainLength) {
-		if (!levelStarted) {
-			return;
-		}
 		bool allDone = true;
 		for (int i = 0; i < goals.Length; i++) {
 			bool counts = goals[i] >= 4 && goals[i] <= 7 ? id == goals[i] - 4 && chainLength >= comboChain : goals[i] == id;
