@@ -99,7 +99,8 @@ public static class commands
         throw new Exception(name + " has no method " + method);
     }
 
-    // The active scene, each board cell (ID and kind), then every active Text and InputField, and each UI Image's sprite.
+    // The active scene, each board cell (ID and kind), then every active Text and InputField, and each UI Image's sprite
+    // (what is shown: objects scaled to zero are skipped with their children).
     public static void Show(TextWriter o)
     {
         var s = SceneManager.GetActiveScene();
@@ -108,7 +109,7 @@ public static class commands
         if (g && g.blockScripts != null)
             for (int y = 0; y < g.boardHeigth; y++)
                 o.WriteLine("row " + y + ": " + string.Join(" | ", Enumerable.Range(0, g.boardWidth).Select(x => Kind(g.blockScripts[x, y]))));
-        foreach (var r in scenes.roots) if (r && r.activeSelf) Walk(r.transform, o);
+        foreach (var r in scenes.roots) if (r) Walk(r.transform, o);
     }
 
     public static string Kind(blockScript b)
@@ -127,9 +128,10 @@ public static class commands
 
     static void Walk(Transform t, TextWriter o)
     {
+        if (!t.gameObject.activeSelf || t.localScale.x == 0 || t.localScale.y == 0) return;
         if (t.GetComponent<Text>() is Text tx && tx) o.WriteLine("text " + t.name + ": " + tx.text);
         if (t.GetComponent<InputField>() is InputField f && f) o.WriteLine("field " + t.name + ": " + f.text);
         if (t.GetComponent<Image>() is Image im && im && im.sprite) o.WriteLine("image " + t.name + ": " + im.sprite.name);
-        for (int i = 0; i < t.childCount; i++) if (t.GetChild(i).gameObject.activeSelf) Walk(t.GetChild(i), o);
+        for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i), o);
     }
 }

@@ -212,7 +212,7 @@ public static class scenes
             var t = ss.buttons[i] = O("tab" + i, shop.transform, 200 * i - 200, 300).A<Toggle>();
             t.isOn = i == 0;
             ss.lines[i] = Img("line" + i, t.transform);
-            ss.tabsContent[i] = O("tabContent" + i, shop.transform);
+            ss.tabsContent[i] = Txt("tabContent" + i, shop.transform, "tab " + i).gameObject;
         }
         for (int i = 0; i < 3; i++)
         {
@@ -241,7 +241,7 @@ public static class scenes
         foreach (var c in new[] { "pinkCount", "whiteCount", "redCount", "yellowCount" }) Txt(c, counts, "0");
         var stars = O("stars", p).transform;
         for (int i = 1; i <= 3; i++) O("starSlot" + i, stars, 150 * i - 300, 0);
-        for (int i = 1; i <= 3; i++) Img("popupStar" + i, stars);
+        for (int i = 1; i <= 3; i++) Img("popupStar" + i, stars).sprite = S("star");
         Txt("popupScore", O("score", p).transform, "0");
         Btn("menu", p, li.toMainMenu);
         return Off(p.gameObject);
@@ -302,6 +302,7 @@ public static class scenes
         pb.menu = pm;
         pb.fadePanel = FadePanel(canvas);
         pauseBtn.onClick.AddListener(pb.closeWindow);
+        Txt("pauseTitle", pm.transform, "Paused");
         Btn("resume", pm.transform, pb.closeWindow);
         Btn("quitToMenu", pm.transform, pb.toMainMenuAnim);
         Btn("skip", pm.transform, () => { pb.closeWindow(); li.skipLevel(); });
