@@ -20,11 +20,14 @@ public static class scenes
 
     public static void Register()
     {
-        SceneManager.AddScene(0, "prepreloader", () => O("prepreloader").AddComponent<prepreloader>());
-        SceneManager.AddScene(1, "preloader", () => O("preloader").AddComponent<preloader>());
-        SceneManager.AddScene(2, "mainMenu", MainMenu);
-        SceneManager.AddScene(3, "level", Level);
+        Add(0, "prepreloader", () => O("prepreloader").A<prepreloader>());
+        Add(1, "preloader", () => O("preloader").A<preloader>());
+        Add(2, "mainMenu", MainMenu);
+        Add(3, "level", Level);
     }
+
+    // A scene's builder runs after the last scene's objects are gone: roots keeps only what survived (DontDestroyOnLoad).
+    static void Add(int index, string name, Action build) => SceneManager.AddScene(index, name, () => { roots.RemoveAll(r => !r); build(); });
 
     static Dictionary<FieldInfo, object> statics;
 
@@ -33,7 +36,6 @@ public static class scenes
     public static void Boot(int seed = 1)
     {
         Engine.Reset();
-        roots.Clear();
         if (statics == null)
         {
             statics = new Dictionary<FieldInfo, object>();
