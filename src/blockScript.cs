@@ -326,8 +326,8 @@ public class blockScript : MonoBehaviour {
     void OnMouseUp()
     {
         // canRemove stops a second removal in the same frame after a touch end already removed the
-        // chain.
-        if (canRemove)
+        // chain. A release above the grid top is left to grid.Update, which cancels the line.
+        if (canRemove && Camera.main.ScreenToWorldPoint(Input.mousePosition).y <= gridScript.rod.gridTop.y)
         {
             removeChain();
         }
