@@ -9,7 +9,7 @@ using Xunit;
 // The engine is one static world: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public static class game
+public static partial class game
 {
     static readonly string prefs = Path.Combine(Path.GetTempPath(), "fishtests-" + Environment.ProcessId + ".txt");
 
