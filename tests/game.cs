@@ -13,9 +13,13 @@ public static partial class game
 {
     static readonly string prefs = Path.Combine(Path.GetTempPath(), "fishtests-" + Environment.ProcessId + ".txt");
 
+    // What the scripts log; the engine logs a script's exception here and goes on, as Unity does.
+    public static readonly StringWriter log = new StringWriter();
+
     static game()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
+        Console.SetError(log);
         scenes.Register();
     }
 
@@ -30,6 +34,7 @@ public static partial class game
     // A new run of the program on what was saved.
     public static void Restart(int seed = 1)
     {
+        log.GetStringBuilder().Clear();
         scenes.Boot(seed);
         Do("wait 2");
     }
@@ -41,12 +46,13 @@ public static partial class game
         Do("click Play", "click level" + n, "wait 10");
     }
 
-    // Runs host commands; a command the host refuses fails the test.
+    // Runs host commands; a command the host refuses, or an exception in a script, fails the test.
     public static string Do(params string[] lines)
     {
         var o = new StringWriter();
         foreach (var l in lines) commands.Run(l, o);
         Assert.DoesNotContain("error:", o.ToString());
+        Assert.DoesNotContain("Exception:", log.ToString());
         return o.ToString();
     }
 
