@@ -90,6 +90,7 @@ public class powerupScript : MonoBehaviour{
         if(currentPowerupIndex >= 0)
         {
             powerupsCount[currentPowerupIndex] += 1;
+            powerups[currentPowerupIndex].GetComponentInChildren<Text>().text = "x" + powerupsCount[currentPowerupIndex].ToString();
         }
 
         powerupSelected = false;

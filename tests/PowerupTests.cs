@@ -28,6 +28,7 @@ public class PowerupTests
         Assert.True(Pu.powerupSelected);
         game.Do("click cancelPowerup", "wait 1");     // still up while the menu closes
         Assert.Equal(3, Pu.powerupsCount[0]);
+        Assert.Equal("x3", Label(0));
         Assert.False(Pu.powerupSelected);
         Assert.False(powerupScript.opened);
     }
