@@ -6,54 +6,6 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public static partial class game
-{
-    // Every chain of `length` a player could draw: one colour, eight-way neighbours, starfish, ice and palette fish
-    // included, hogs and bombs not; the first fish with no seaweed above it (unless clear is false).
-    public static IEnumerable<List<blockScript>> Chains(int length, bool clear = true)
-    {
-        var g = Grid;
-        foreach (var b in g.blockScripts)
-            if (Link(b, b.ID) && (!clear || Clear(b)))
-                foreach (var p in Grow(g, new List<blockScript> { b }, length)) yield return p;
-    }
-
-    static IEnumerable<List<blockScript>> Grow(grid g, List<blockScript> path, int length)
-    {
-        if (path.Count == length) { yield return path.ToList(); yield break; }
-        var b = path[^1];
-        for (int x = b.x - 1; x <= b.x + 1; x++)
-            for (int y = b.y - 1; y <= b.y + 1; y++)
-                if (x >= 0 && y >= 0 && x < g.boardWidth && y < g.boardHeigth && Link(g.blockScripts[x, y], path[0].ID) && !path.Contains(g.blockScripts[x, y]))
-                {
-                    path.Add(g.blockScripts[x, y]);
-                    foreach (var p in Grow(g, path, length)) yield return p;
-                    path.RemoveAt(path.Count - 1);
-                }
-    }
-
-    static bool Link(blockScript b, int id) => b && b.ID == id && id < 4 && b.blockActive && !b.isHogfish && !b.isBomb;
-
-    // A chain of plain fish only.
-    public static List<blockScript> PlainChain(int length) => Chains(length).FirstOrDefault(p => p.All(IsPlain)) ?? throw new Exception("no plain chain of " + length);
-
-    // No seaweed in the fish's column above it.
-    public static bool Clear(blockScript b) => Enumerable.Range(0, b.y + 1).All(y => Grid.blockScripts[b.x, y].ID != 200);
-
-    public static bool IsPlain(this blockScript b) => !b.isStarfish && !b.isIcecube && !b.isUnique;
-
-    public static int Far(blockScript a, blockScript b) => Math.Max(Math.Abs(a.x - b.x), Math.Abs(a.y - b.y));
-
-    public static IEnumerable<string> Cells(this IEnumerable<blockScript> chain) => chain.Select(b => b.x + "," + b.y);
-
-    public static List<blockScript> Fish() => Grid.blockScripts.Cast<blockScript>().ToList();
-
-    // A tap on one fish (press and release), as `drag X,Y`.
-    public static void Tap(blockScript b) => Drag(new[] { b }.Cells());
-
-    public static int Moves => Grid.timeGUI.moves;
-}
-
 public class BoardTests
 {
     static levelInfo Info => game.Grid.levelInfo;

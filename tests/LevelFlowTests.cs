@@ -31,31 +31,9 @@ public static partial class game
         Do("wait 3");
     }
 
-    // A chain of `length` fish of one colour that a player can draw, through a cell for each of `musts`: the first with
-    // no seaweed above it, the others any active fish of that colour (ice, palette fish and starfish too), no hogfish.
-    public static List<string> FindChainThrough(int length, params Func<blockScript, bool>[] musts)
-    {
-        var g = Grid;
-        var path = new List<blockScript>();
-        bool Joins(blockScript b, int id) => b && b.ID == id && b.ID < 4 && b.blockActive && !b.isHogfish && !b.isBomb && !path.Contains(b);
-        bool Walk(blockScript b, int id)
-        {
-            if (!Joins(b, id)) return false;
-            path.Add(b);
-            if (path.Count == length) { if (musts.All(m => path.Any(m))) return true; }
-            else
-                for (int x = b.x - 1; x <= b.x + 1; x++)
-                    for (int y = b.y - 1; y <= b.y + 1; y++)
-                        if (x >= 0 && y >= 0 && x < g.boardWidth && y < g.boardHeigth && Walk(g.blockScripts[x, y], id)) return true;
-            path.RemoveAt(path.Count - 1);
-            return false;
-        }
-        for (int x = 0; x < g.boardWidth; x++)
-            for (int y = 0; y < g.boardHeigth; y++)
-                if (Enumerable.Range(0, y + 1).All(i => g.blockScripts[x, i].ID != 200) && Walk(g.blockScripts[x, y], g.blockScripts[x, y].ID))
-                    return path.Select(b => b.x + "," + b.y).ToList();
-        return null;
-    }
+    // A chain of `length` that a player can draw, through a cell for each of `musts`.
+    public static List<string> FindChainThrough(int length, params Func<blockScript, bool>[] musts) =>
+        Chains(length).FirstOrDefault(p => musts.All(m => p.Any(m)))?.Cells().ToList();
 }
 
 public class LevelFlowTests

@@ -67,37 +67,52 @@ public static partial class game
     // Drags the cells "x,y" as the drag command does.
     public static void Drag(IEnumerable<string> cells) => commands.Drag(cells.ToArray());
 
-    // A chain of `length` neighbouring fish of one colour that a player can draw: plain fish, the first with no
-    // seaweed above it. `colour` -1 takes any colour.
-    public static List<string> FindChain(int length, int colour = -1)
+    // A chain of `length` plain fish (of `colour`, -1 any) that a player can draw.
+    public static List<string> FindChain(int length, int colour = -1) =>
+        Chains(length).FirstOrDefault(p => p.All(IsPlain) && (colour < 0 || p[0].ID == colour))?.Cells().ToList();
+
+    // Every chain of `length` a player could draw: one colour, eight-way neighbours, starfish, ice and palette fish
+    // included, hogs and bombs not; the first fish with no seaweed above it (unless clear is false).
+    public static IEnumerable<List<blockScript>> Chains(int length, bool clear = true)
     {
         var g = Grid;
-        for (int x = 0; x < g.boardWidth; x++)
-            for (int y = 0; y < g.boardHeigth; y++)
-            {
-                bool clear = true;
-                for (int i = y; i >= 0; i--) clear &= g.blockScripts[x, i].ID != 200;
-                var path = new List<blockScript>();
-                if (clear && Walk(g, g.blockScripts[x, y], colour < 0 ? g.blockScripts[x, y].ID : colour, length, path))
-                    return path.Select(b => b.x + "," + b.y).ToList();
-            }
-        return null;
+        foreach (var b in g.blockScripts)
+            if (Link(b, b.ID) && (!clear || Clear(b)))
+                foreach (var p in Grow(g, new List<blockScript> { b }, length)) yield return p;
     }
 
-    static bool Plain(blockScript b, int id) => b && b.ID == id && id < 4 && b.blockActive && !b.isHogfish && !b.isBomb && !b.isStarfish && !b.isIcecube && !b.isUnique;
-
-    static bool Walk(grid g, blockScript b, int id, int length, List<blockScript> path)
+    static IEnumerable<List<blockScript>> Grow(grid g, List<blockScript> path, int length)
     {
-        if (!Plain(b, id) || path.Contains(b)) return false;
-        path.Add(b);
-        if (path.Count == length) return true;
-        for (int dx = -1; dx <= 1; dx++)
-            for (int dy = -1; dy <= 1; dy++)
-            {
-                int x = b.x + dx, y = b.y + dy;
-                if (x >= 0 && y >= 0 && x < g.boardWidth && y < g.boardHeigth && Walk(g, g.blockScripts[x, y], id, length, path)) return true;
-            }
-        path.RemoveAt(path.Count - 1);
-        return false;
+        if (path.Count == length) { yield return path.ToList(); yield break; }
+        var b = path[^1];
+        for (int x = b.x - 1; x <= b.x + 1; x++)
+            for (int y = b.y - 1; y <= b.y + 1; y++)
+                if (x >= 0 && y >= 0 && x < g.boardWidth && y < g.boardHeigth && Link(g.blockScripts[x, y], path[0].ID) && !path.Contains(g.blockScripts[x, y]))
+                {
+                    path.Add(g.blockScripts[x, y]);
+                    foreach (var p in Grow(g, path, length)) yield return p;
+                    path.RemoveAt(path.Count - 1);
+                }
     }
+
+    static bool Link(blockScript b, int id) => b && b.ID == id && id < 4 && b.blockActive && !b.isHogfish && !b.isBomb;
+
+    // A chain of plain fish only.
+    public static List<blockScript> PlainChain(int length) => Chains(length).FirstOrDefault(p => p.All(IsPlain)) ?? throw new Exception("no plain chain of " + length);
+
+    // No seaweed in the fish's column above it.
+    public static bool Clear(blockScript b) => Enumerable.Range(0, b.y + 1).All(y => Grid.blockScripts[b.x, y].ID != 200);
+
+    public static bool IsPlain(this blockScript b) => !b.isStarfish && !b.isIcecube && !b.isUnique;
+
+    public static int Far(blockScript a, blockScript b) => Math.Max(Math.Abs(a.x - b.x), Math.Abs(a.y - b.y));
+
+    public static IEnumerable<string> Cells(this IEnumerable<blockScript> chain) => chain.Select(b => b.x + "," + b.y);
+
+    public static List<blockScript> Fish() => Grid.blockScripts.Cast<blockScript>().ToList();
+
+    // A tap on one fish (press and release), as `drag X,Y`.
+    public static void Tap(blockScript b) => Drag(new[] { b }.Cells());
+
+    public static int Moves => Grid.timeGUI.moves;
 }
