@@ -5,12 +5,10 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public class Sprite : Object { }
-    public class AudioClip : Object { }
     public class Material : Object { public Color color = Color.white; }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material material = new Material();
     }
 
@@ -25,16 +23,14 @@ namespace UnityEngine
         Vector3[] points = new Vector3[2];
         public int positionCount { get => points.Length; set => Array.Resize(ref points, value); }
         public void SetPosition(int index, Vector3 position) => points[index] = position;
-        public Vector3 GetPosition(int index) => points[index];
     }
 
     public class AudioListener : Behaviour { public static float volume = 1f; }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f, pitch = 1f;
-        public bool mute, loop;
+        public bool mute;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
@@ -48,7 +44,6 @@ namespace UnityEngine
         [NonSerialized] public string state;
         public void SetTrigger(string name) => triggers.Add(name);
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var b) && b;
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => state = stateName;
         public void StopPlayback() { }
     }
@@ -71,9 +66,9 @@ namespace UnityEngine
         public struct MainModule
         {
             internal ParticleSystem ps;
-            public float startSpeed { get => ps.startSpeed; set => ps.startSpeed = value; }
-            public float startLifetime { get => ps.startLifetime; set => ps.startLifetime = value; }
-            public bool loop { get => ps.loop; set => ps.loop = value; }
+            public float startSpeed { set => ps.startSpeed = value; }
+            public float startLifetime { set => ps.startLifetime = value; }
+            public bool loop { set => ps.loop = value; }
         }
 
         public struct EmissionModule
@@ -93,7 +88,6 @@ namespace UnityEngine
     public class Collider : Component { public bool enabled = true; }
     public class SphereCollider : Collider { public float radius = 0.5f; }
     public class Collider2D : Behaviour { }
-    public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
 
     public class Camera : Behaviour
     {

@@ -98,7 +98,7 @@ namespace UnityEngine
                 if (!g.InScene || !g.activeInHierarchy) continue;
                 foreach (var c in g.comps)
                 {
-                    float r = c is SphereCollider s && s.enabled ? s.radius : c is CircleCollider2D k && k.enabled ? k.radius : -1;
+                    float r = c is SphereCollider s && s.enabled ? s.radius : -1;
                     if (r < 0) continue;
                     var p = g.transform.position;
                     float d = MathF.Sqrt((p.x - m.x) * (p.x - m.x) + (p.y - m.y) * (p.y - m.y));
@@ -236,7 +236,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = b, root = e };
+            var c = new Coroutine { owner = b };
             c.stack.Push(e);
             routines.Add(c);
             Advance(c);
@@ -298,7 +298,6 @@ namespace UnityEngine
     {
         internal static double t, ut;
         public static float time => (float)t;
-        public static float unscaledTime => (float)ut;
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale = 1f;
@@ -312,7 +311,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogException(Exception e) => Console.Error.WriteLine("Exception: " + e);
     }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's GameObject, Component and Behaviour (no engine here): activity, tags, component lookup, Find, and prefabs outside the scene.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,14 +11,12 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform { gameObject = this };
             comps.Add(transform);
             Engine.objects.Add(this);
-            foreach (var t in components) AddComponent(t);
         }
 
         // Non-Unity: an asset GameObject (no lifecycle, not found, kept across scene loads).
@@ -39,9 +36,7 @@ namespace UnityEngine
             Engine.ActivityChanged(this, was);
         }
 
-        public bool CompareTag(string t) => tag == t;
         public T AddComponent<T>() where T : Component => (T)Engine.Add(this, typeof(T), true);
-        public Component AddComponent(Type t) => Engine.Add(this, t, true);
 
         public T GetComponent<T>()
         {
@@ -106,11 +101,10 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-        public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
     }
 
     public class Behaviour : Component

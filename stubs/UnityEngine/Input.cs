@@ -8,8 +8,8 @@ using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { Escape = 27 }
+    public enum TouchPhase { Ended, Canceled }
     public struct Touch { public TouchPhase phase; }
 
     public static class Input
@@ -82,12 +82,11 @@ namespace UnityEngine
         static string Esc(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
 
         internal static void Reload() => d = null;
-        public static int GetInt(string key, int defaultValue = 0) => D.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
+        public static int GetInt(string key) => D.TryGetValue(key, out var v) && v is int i ? i : 0;
         public static void SetInt(string key, int value) => D[key] = value;
-        public static string GetString(string key, string defaultValue = "") => D.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+        public static string GetString(string key) => D.TryGetValue(key, out var v) && v is string s ? s : "";
         public static void SetString(string key, string value) => D[key] = value;
         public static bool HasKey(string key) => D.ContainsKey(key);
-        public static void DeleteAll() { D.Clear(); File.Delete(Path); }
         public static void Save() => File.WriteAllLines(Path, D.Select(kv => Esc(kv.Key) + "\t" + (kv.Value is int i ? "i\t" + i.ToString(CultureInfo.InvariantCulture) : "s\t" + Esc((string)kv.Value))));
     }
 }

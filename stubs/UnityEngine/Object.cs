@@ -39,19 +39,18 @@ namespace UnityEngine
             return null;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => Clone(original, false, default, default);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Clone(original, true, position, rotation);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Clone(original, position, rotation);
 
         // Clones the whole hierarchy of the original's GameObject; fields pointing into it are remapped to the clones.
-        static T Clone<T>(T original, bool placed, Vector3 pos, Quaternion rot) where T : Object
+        static T Clone<T>(T original, Vector3 pos, Quaternion rot) where T : Object
         {
             var src = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>();
             var root = Copy(src, null, map);
             root.name = src.name + "(Clone)";
             var rt = root.transform;
-            rt.localPosition = placed ? pos : src.transform.position;
-            rt.localRotation = placed ? rot : src.transform.rotation;
+            rt.localPosition = pos;
+            rt.localRotation = rot;
             foreach (var kv in map)
                 if (kv.Key is Component c && c is not Transform) CopyFields(c, (Component)kv.Value, map);
             if (Engine.building == 0) Engine.WakeTree(root);
