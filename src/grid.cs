@@ -493,7 +493,7 @@ public class grid : MonoBehaviour
 			
 			collectFish.startCoroutine();		//the coroutine which collect the fish then move them
 
-			StartCoroutine (pointsAnimation (count, lastPosition));
+			scoreGUI.StartCoroutine (pointsAnimation (count, lastPosition));
 
 			timeGUI.moves--;					//make the move counter run down
 
@@ -938,7 +938,7 @@ public class grid : MonoBehaviour
 		if (levelManager.isTutorial) {			//tell their script they used a bomb
 			tutorial.usedBomb = true;
 		}
-		StartCoroutine (pointsAnimation (count, lastPosition));
+		scoreGUI.StartCoroutine (pointsAnimation (count, lastPosition));
 	}
 
 	/// <summary>

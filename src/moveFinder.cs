@@ -178,7 +178,7 @@ public class moveFinder : MonoBehaviour
                         j--;
                     }
 
-                    else break;
+                    else continue;
 
 
                     // Chain of 2 identical blocks has been found. Now look for a 3 chain

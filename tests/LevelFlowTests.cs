@@ -72,8 +72,8 @@ public class LevelFlowTests
         Assert.Contains("text pinkCount: 3", shown);
         Assert.Contains("text redCount: 3", shown);
         Assert.Contains("text whiteCount: 0", shown);
-        Assert.True(game.Grid.scoreGUI.score > 0);
-        Assert.Contains("text popupScore: " + game.Grid.scoreGUI.score, shown);
+        Assert.Contains("text score: 60\n", shown.Replace("\r", ""));
+        Assert.Contains("text popupScore: 60\n", shown.Replace("\r", ""));
         Assert.DoesNotContain("popupStar", shown);
     }
 
@@ -151,6 +151,20 @@ public class LevelFlowTests
         Assert.All(lit, b => Assert.Equal(lit[0].ID, b.ID));
         Assert.All(lit, b => Assert.Contains(lit, n => n != b && Math.Abs(n.x - b.x) < 2 && Math.Abs(n.y - b.y) < 2));
         Assert.All(lit, b => Assert.Contains("highlightChainEnd", b.anim.triggers));
+    }
+
+    // moveFinder.findMove goes on up a column past a fish with no partner: on a board of 2x2 colour tiles (no two
+    // touching fish alike) the only chain is (0,2) (0,3) (0,4), above a lone fish at the column's foot.
+    [Fact]
+    public void HintSearchGoesOnPastALoneFish()
+    {
+        game.Level(2);
+        foreach (var b in game.Fish()) b.ID = b.x % 2 + 2 * (b.y % 2);
+        game.Cell(0, 3).ID = 0;
+        game.Do("wait 1");
+        foreach (var b in game.Fish()) b.anim.triggers.Clear();
+        game.Do("wait 10.5");
+        Assert.Equal(new[] { "0,2", "0,3", "0,4" }, game.Fish().Where(b => b.anim.triggers.Contains("highlightChain")).Cells().OrderBy(c => c));
     }
 
     // Level 3: goal 7 counts yellow fish from chains of 5 or more, goal 2 red fish.
