@@ -68,8 +68,8 @@ public class blockScript : MonoBehaviour {
         mySpriteRenderer = GetComponent<SpriteRenderer>();
 		gridScript = GetComponentInParent<grid>();
 		myScale = new Vector3(150, 150, 1)*gridScript.scaleFactor;
-        // Every fish reassigns this in Start, so a chain begun before a fish spawns is wiped.
-        visitedChain = new Transform[40];
+        // Made once and shared, so a fish spawning while a chain is drawn leaves the chain alone.
+        if (visitedChain == null) visitedChain = new Transform[40];
 		startTime = Time.time;
         childPosDelta = transform.position + Vector3.forward;
 		Line = GetComponent<LineRenderer>();
@@ -517,8 +517,8 @@ public class blockScript : MonoBehaviour {
             transform.DOScale(myScale, 1f).SetEase(Ease.InOutCubic);
         }
         yield return new WaitForSeconds(0.1f);
-        // Fish cannot be selected until 0.1 s after the grow tween starts.
-        blockActive = true;
+        // Fish cannot be selected until 0.1 s after the grow tween starts, nor while still falling.
+        blockActive = !isMoving;
     }
     IEnumerator _moveSpawnedBlock(float delay)
     {

@@ -257,7 +257,11 @@ public class collectFish : MonoBehaviour {
 
         for (int i = 0; i < visitedChainCount; i++)
         {
-            fishPositions2[i] = visitedChain[i];
+            //don't add this block, it doesnt move or you redo it at beginning
+            if (visitedChain[i].tag != "hog" && visitedChain[i].tag != "icecube" && visitedChain[i].tag != "Respawn")
+            {
+                fishPositions2[i] = visitedChain[i];
+            }
         }
     }
 
@@ -271,7 +275,7 @@ public class collectFish : MonoBehaviour {
     }
     public void prepareBombRoute2()
     {
-        waypoints1 = new Vector3[visitedChainCount + 3];
+        waypoints2 = new Vector3[visitedChainCount + 3];
         waypoints2[0] = bombCheckpoint1.position;
         waypoints2[1] = bombCheckpoint2.position;
 

@@ -966,11 +966,11 @@ public class grid : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Prepares one neighbour cell for dynamite. The bounds are fixed at 6 × 7. Bombs and plants
+	/// Prepares one neighbour cell for dynamite, within the board's bounds. Bombs and plants
 	/// (200) are left alone, ice is only thawed, hogs are only unhogged, and starfish are skipped.
 	/// </summary>
 	private void dynamiteHandler(int x, int y){
-		if (x >= 0 && x < 6 && y >= 0 && y < 7) {
+		if (x >= 0 && x < boardWidth && y >= 0 && y < boardHeigth) {
 						if (!blockScripts [x, y].isBomb && blockScripts [x, y].ID != 200) {
 								if (blockScripts [x, y].isIcecube) {							//Preventing destroying ice, prevents problems down the road. (Cant get blockscript tempscript)
 										blockScript tempBlockScript = blockScripts [x, y];

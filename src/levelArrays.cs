@@ -330,7 +330,7 @@ public class levelArrays : MonoBehaviour {
 		levelArray[60,0,0] = 50; levelArray[60,0,2] = 50; levelArray[60,0,4] = 50; levelArray[60,1,0] = 50;
 		levelArray[60,1,1] = 50; levelArray[60,1,2] = 50; levelArray[60,1,3] = 50; levelArray[60,1,4] = 50;
 		levelArray[61,3,0] = 50; levelArray[61,2,1] = 50; levelArray[61,2,2] = 50; levelArray[61,2,3] = 50;
-		levelArray[61,2,4] = 50; levelArray[61,2,5] = 50; levelArray[61,2,6] = 50; levelArray[61,4,0] = 50;
+		levelArray[61,2,4] = 50; levelArray[61,2,5] = 50; levelArray[61,2,6] = 50; levelArray[61,2,0] = 50;
 		levelArray[61,3,1] = 50; levelArray[61,3,2] = 50; levelArray[61,3,3] = 50; levelArray[61,3,4] = 50;
 		levelArray[61,3,5] = 50; levelArray[61,3,6] = 50;
 		levelArray[65,0,4] = 50; levelArray[65,1,5] = 50; levelArray[65,2,5] = 50; levelArray[65,3,5] = 50;

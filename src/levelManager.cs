@@ -342,7 +342,7 @@ public class levelManager : MonoBehaviour {
             levelInfo.levelStart(25, 2, 0, 20, 3, 20, 0, 0, 0, 0);
             break;
             case (52):
-            levelInfo.levelStart(25, 2, 8, 12, 6, 10, 7, 10, 0, 0);
+            levelInfo.levelStart(25, 3, 8, 12, 6, 10, 7, 10, 0, 0);
             break;
             case (53):
             levelInfo.levelStart(25, 3, 8, 7, 0, 15, 1, 15, 0, 0);

@@ -228,6 +228,8 @@ public class moveFinder : MonoBehaviour
                             chainLength = 3;
                             anim[2] = gridScript.blockScripts[(i + 1), (j - 1)].anim;
                         }
+                        // Unmarked again, so a later start can take this block as its third.
+                        gridScript.blockScripts[x, y].checkedForMove = false;
                     }
 
                     if (chainLength == 3)

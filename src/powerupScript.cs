@@ -180,9 +180,9 @@ public class powerupScript : MonoBehaviour{
                 float spawnCount = .01f;
 
                 gridScript.sortScripts(false);
-                // Ice cubes and starfish cannot be destroyed by the rod. The charge is refunded
-                // and the selection is cleared.
-                if (gridScript.blockScripts[x, y].isIcecube || gridScript.blockScripts[x, y].isStarfish)
+                // Ice cubes, starfish and colour bombs cannot be destroyed by the rod. The charge
+                // is refunded and the selection is cleared.
+                if (gridScript.blockScripts[x, y].isIcecube || gridScript.blockScripts[x, y].isStarfish || gridScript.blockScripts[x, y].isColorBomb)
                 {
                     powerupSelected = false;
                     powerupsCount[currentPowerupIndex] += 1;
@@ -321,7 +321,7 @@ public class powerupScript : MonoBehaviour{
             {
                 for (int j = 0; j < gridScript.blockScripts.GetLength(1); j++)
                 {
-                    if (gridScript.blockScripts[i, j].isIcecube)
+                    if (gridScript.blockScripts[i, j] && gridScript.blockScripts[i, j].isIcecube)
                     {
                         // Each ice cube gets a random delay of 4 to 7 (from Random.value*3+4)
                         // before shattering.

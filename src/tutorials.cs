@@ -126,7 +126,7 @@ public class tutorials : MonoBehaviour
 					tempSprites [0].transform.localScale = tempSprites[0].transform.localScale * UnityEngine.Random.Range (0.9f, 1.3f);
 					tempSprites [1].transform.localScale = tempSprites[1].transform.localScale * UnityEngine.Random.Range (0.65f, 0.8f);
 					tempSprites [1].transform.localPosition = tempSprites [1].transform.localPosition + new Vector3 (UnityEngine.Random.Range (100f, 200f), 0, UnityEngine.Random.Range (-1f, 1f));
-					tempSprites [2].transform.localScale = tempSprites[1].transform.localScale * UnityEngine.Random.Range (0.5f, 0.6f);
+					tempSprites [2].transform.localScale = tempSprites[2].transform.localScale * UnityEngine.Random.Range (0.5f, 0.6f);
 					tempSprites [2].transform.localPosition = tempSprites [2].transform.localPosition - new Vector3 (UnityEngine.Random.Range (100f, 200f), 0, UnityEngine.Random.Range (-1f, 1f));
 				}
 				else if (tempmap [i, j] >= starfishID && tempmap [i, j] < (starfishID + 10)) {
@@ -885,7 +885,7 @@ public class tutorials : MonoBehaviour
 		moorey.SetBool ("talk", true);
 		foreach (char letter in message.ToCharArray()) {
 			mooreyText.text += letter;
-			yield return new WaitForSeconds (0.02f);
+			yield return new WaitForSeconds (letterDelay);
 		}
 		moorey.SetBool ("talk", false);
 		if (delay > 0) {
@@ -931,15 +931,15 @@ public class tutorials : MonoBehaviour
 		}
 		if (fadeOut) {		
 			while (alpha > 0) {
-				fadeSprite.color = new Color32 (0, 0, 0, alpha);
 				alpha -= 10;
+				fadeSprite.color = new Color32 (0, 0, 0, alpha);
 				yield return new WaitForSeconds (0.01f);
 			}
 		}
 		if (!fadeIn && !fadeOut && alpha > 0) {
 			while (alpha > 0) {
-				fadeSprite.color = new Color32 (0, 0, 0, alpha);
 				alpha -= 10;
+				fadeSprite.color = new Color32 (0, 0, 0, alpha);
 				yield return new WaitForSeconds (0.01f);
 			}
 		}

@@ -37,6 +37,17 @@ public class BoardTests
         Assert.Contains("text moves: 24", shown);
         Assert.Contains("text score: 30", shown);
         Assert.Contains($"text goal{chain[0].ID - 1}Left: 7", shown);
+
+        // Two links in a column free of seaweed: the fish spawned for the upper one falls for the lower one, and no
+        // fish takes a link while it falls.
+        game.Level(2);
+        g = game.Grid;
+        chain = game.Chains(3).First(p => p.All(game.IsPlain) && p.Any(b => p.Any(c => c.x == b.x && c.y > b.y)
+            && Enumerable.Range(0, 7).All(y => g.blockScripts[b.x, y].ID != 200)));
+        game.Drag(chain.Cells());
+        game.Do("wait 1");
+        Assert.Contains(game.Fish(), b => b.isMoving);
+        Assert.All(game.Fish().Where(b => b.isMoving), b => Assert.False(b.blockActive));
     }
 
     [Fact]

@@ -94,6 +94,11 @@ public class MenuTests
                 Assert.Equal(code >= 500, b.isUnique);
                 if (code >= 500) Assert.Equal(code - 500, b.ID);
             }
+
+        // Level 61's top row: seaweed at both ends, its two ice cubes between.
+        game.Level(61);
+        Assert.Equal(new[] { true, true, false, false, true, true }, Enumerable.Range(0, 6).Select(x => game.Cell(x, 0).ID == 200));
+        Assert.True(game.Cell(2, 0).isIcecube && game.Cell(3, 0).isIcecube);
     }
 
     [Fact]
