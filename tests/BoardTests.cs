@@ -1,4 +1,4 @@
-// Jobs 9-17 (the board) and the rules they rest on: chains, seaweed, bombs, points. Boards come from a level and a
+// The board and the rules it rests on: chains, seaweed, bombs, points. Boards come from a level and a
 // seed (Random is seeded per run); the chains are looked up on the board, so a test states what it needs of them.
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ public class BoardTests
     static int Tally(int id) => new[] { Info.whiteCount, Info.pinkCount, Info.redCount, Info.yellowCount }[id];
 
     [Fact]
-    public void Job09_ChainCatchesFishAndSpendsAMove()
+    public void ChainCatchesFishAndSpendsAMove()
     {
         game.Level(2);
         var g = game.Grid;
@@ -51,7 +51,7 @@ public class BoardTests
     }
 
     [Fact]
-    public void Job10_ShortChainOrReleaseAboveTheGridTopSpendsNothing()
+    public void ShortChainOrReleaseAboveTheGridTopSpendsNothing()
     {
         game.Level(2);
         var before = game.Fish();
@@ -70,7 +70,7 @@ public class BoardTests
     }
 
     [Fact]
-    public void Job11_BackingUpDropsTheLastLink()
+    public void BackingUpDropsTheLastLink()
     {
         game.Level(2);
         var chain = game.PlainChain(4);
@@ -84,7 +84,7 @@ public class BoardTests
     }
 
     [Fact]
-    public void Job12_FishBelowSeaweedStartsNoChainAndTheHintFlashes()
+    public void FishBelowSeaweedStartsNoChainAndTheHintFlashes()
     {
         game.Level(2);
         // Three fish of one colour, the first under seaweed, the last free of it.
@@ -102,7 +102,7 @@ public class BoardTests
     }
 
     [Fact]
-    public void Job13_LongChainsLeaveBombsThatBlowUp()
+    public void LongChainsLeaveBombsThatBlowUp()
     {
         // Nine links: a colour bomb at the last; its tap catches every fish of its colour and nothing else.
         game.Level(2, seed: 5);
@@ -135,7 +135,7 @@ public class BoardTests
     }
 
     [Fact]
-    public void Job14_StarfishCaughtInItsColourTakesAStarSlotAndBombsLeaveIt()
+    public void StarfishCaughtInItsColourTakesAStarSlotAndBombsLeaveIt()
     {
         game.Level(6, seed: 68);
         var g = game.Grid;
@@ -160,7 +160,7 @@ public class BoardTests
     }
 
     [Fact]
-    public void Job15_HogfishCutsTheChainUntilABombOfItsColourTakesItsSpikes()
+    public void HogfishCutsTheChainUntilABombOfItsColourTakesItsSpikes()
     {
         game.Level(16);     // the hogfish tutorial's fixed board: red hogs at 1,2 and 4,2
         blockScript hog1 = game.Cell(1, 2), hog2 = game.Cell(4, 2), first = game.Cell(3, 6);
@@ -180,7 +180,7 @@ public class BoardTests
     }
 
     [Fact]
-    public void Job16_ChainingIceBreaksItAndAColourBombThawsItsColour()
+    public void ChainingIceBreaksItAndAColourBombThawsItsColour()
     {
         game.Level(33, seed: 9);    // goal 8: twelve ice cubes
         var chain = game.Chains(3).First(p => p[0].IsPlain() && p.Count(b => b.isIcecube) == 1 && p.Count(game.IsPlain) == 2);
@@ -208,7 +208,7 @@ public class BoardTests
     }
 
     [Fact]
-    public void Job17_CatchingThePaletteFishMeetsItsGoal()
+    public void CatchingThePaletteFishMeetsItsGoal()
     {
         game.Level(6, seed: 22);    // goals: ten yellow (3), the yellow palette fish (13)
         var chain = game.Chains(3).First(p => p.Count(b => b.isUnique) == 1 && p.Count(game.IsPlain) == 2);

@@ -1,4 +1,4 @@
-// Jobs 18-22 (win, out of moves, popup buttons, pause, idle hint) and the rules they rest on: goals of each kind,
+// Winning, running out of moves, the popup buttons, pause and the idle hint, and the rules they rest on: goals of each kind,
 // the lose popup's states, stars, interstitials, pause.
 using System;
 using System.Collections.Generic;
@@ -58,7 +58,7 @@ public class LevelFlowTests
 
     // Level 9's goals are its two palette fish (pink and red), each caught in a chain of its colour.
     [Fact]
-    public void Job18_WinSavesProgressAndShowsThePopup()
+    public void WinSavesProgressAndShowsThePopup()
     {
         game.Level(9, 35);
         game.Catch(game.FindChainThrough(3, b => b.isUnique));
@@ -79,7 +79,7 @@ public class LevelFlowTests
 
     // Watching the ad gives 5 moves; the popup is offered once a level, so running out again loses.
     [Fact]
-    public void Job19_OutOfMovesOffersFiveMovesForAnAdOnce()
+    public void OutOfMovesOffersFiveMovesForAnAdOnce()
     {
         game.Level(2);
         SpendLastMove();
@@ -94,7 +94,7 @@ public class LevelFlowTests
     }
 
     [Fact]
-    public void Job20_PopupButtonsRestartGoOnOrLeave()
+    public void PopupButtonsRestartGoOnOrLeave()
     {
         game.Level(2);
         Skip();
@@ -114,7 +114,7 @@ public class LevelFlowTests
     }
 
     [Fact]
-    public void Job21_PauseByButtonOrEscapeThenResumeSkipOrLeave()
+    public void PauseByButtonOrEscapeThenResumeSkipOrLeave()
     {
         game.Level(2);
         game.Do("click PauseButton");
@@ -137,7 +137,7 @@ public class LevelFlowTests
     }
 
     [Fact]
-    public void Job22_IdleTenSecondsHighlightsAChainOfThree()
+    public void IdleTenSecondsHighlightsAChainOfThree()
     {
         game.Level(2);
         game.Catch(game.FindChain(3));

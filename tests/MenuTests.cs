@@ -1,4 +1,4 @@
-// Jobs 1-8: boot, the main menu's dialogue, the level map, starting a level, music and sound, the player's name, the shop.
+// Boot, the main menu's dialogue, the level map, starting a level, music and sound, the player's name, the shop.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,7 +11,7 @@ public class MenuTests
     static bool Open(string level) => game.Get<Button>(level).interactable;
 
     [Fact]
-    public void Job01_BootPassesThePreloaderToTheMainMenu()
+    public void BootPassesThePreloaderToTheMainMenu()
     {
         game.Boot();
         Assert.StartsWith("scene 0 prepreloader", game.Show());
@@ -30,7 +30,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job02_DialogueTypesFourLinesWaitingForMoorey()
+    public void DialogueTypesFourLinesWaitingForMoorey()
     {
         game.Start();
         game.Do("click Moorey", "wait 10");
@@ -43,9 +43,9 @@ public class MenuTests
         Assert.Equal("~~~~~~~~~~~~~~~ D:<", game.Text("Savvatext"));
     }
 
-    // Issue 4: a first start opens level 1 only; once it is won, a new run opens level 2 and shows level 1's stars.
+    // a first start opens level 1 only; once it is won, a new run opens level 2 and shows level 1's stars.
     [Fact]
-    public void Job03_MapOpensSavedLevelsWithTheirStars()
+    public void MapOpensSavedLevelsWithTheirStars()
     {
         game.Start();
         game.Do("click Play");
@@ -66,7 +66,7 @@ public class MenuTests
 
     // Level 34 has every kind of cell: seaweed, starfish, hogfish, ice and a palette fish.
     [Fact]
-    public void Job04_LevelStartsFromTheMapWithItsGoalsAndBoard()
+    public void LevelStartsFromTheMapWithItsGoalsAndBoard()
     {
         game.Start(34);
         game.Do("click Play", "click level34");
@@ -102,7 +102,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job05_MuteTogglesTheMusic()
+    public void MuteTogglesTheMusic()
     {
         game.Start();
         var music = game.Get<AudioSource>("BGM");
@@ -114,9 +114,9 @@ public class MenuTests
         Assert.Contains("image Mute: muteOff", game.Show());
     }
 
-    // Issue 5: the music slider sets the BGM source's volume; the sound slider sets the listener's.
+    // the music slider sets the BGM source's volume; the sound slider sets the listener's.
     [Fact]
-    public void Job06_SlidersSetMusicAndSoundVolume()
+    public void SlidersSetMusicAndSoundVolume()
     {
         game.Start();
         game.Do("slider musicSlider 0.3", "slider sfxSlider 0.6");
@@ -125,9 +125,9 @@ public class MenuTests
         Assert.Equal(0.6f, AudioListener.volume);
     }
 
-    // Issue 7: a name typed once with no saved data is shown again on the next start; an emptied field gets the placeholder.
+    // a name typed once with no saved data is shown again on the next start; an emptied field gets the placeholder.
     [Fact]
-    public void Job07_TypedNameIsSavedAndShownOnTheNextStart()
+    public void TypedNameIsSavedAndShownOnTheNextStart()
     {
         game.Start();
         game.Do("type nameField Ann");
@@ -139,7 +139,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job08_ShopSwitchesTabsAndClosesByButtonOrEscape()
+    public void ShopSwitchesTabsAndClosesByButtonOrEscape()
     {
         game.Start();
         game.Do("click Shop", "wait 1");

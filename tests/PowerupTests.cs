@@ -1,4 +1,4 @@
-// Jobs 23-28 (power-ups, the store, tutorials) and the power-up rules: charges spent, refunded and saved, the rod's refusals.
+// Power-ups, the store and tutorials, and the power-up rules: charges spent, refunded and saved, the rod's refusals.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -17,7 +17,7 @@ public class PowerupTests
     static blockScript AnyPlainFish() => game.Fish().First(b => b.ID < 4 && b.IsPlain() && !b.isHogfish);
 
     [Fact]
-    public void Job23_ChoosingSpendsAChargeAndCancelRefundsIt()
+    public void ChoosingSpendsAChargeAndCancelRefundsIt()
     {
         game.Level(2);
         game.Do("click powerupButton", "wait 1");
@@ -34,7 +34,7 @@ public class PowerupTests
     }
 
     [Fact]
-    public void Job24_RodRemovesTheTappedFishAndRefills()
+    public void RodRemovesTheTappedFishAndRefills()
     {
         game.Level(2);
         var g = game.Grid;
@@ -53,7 +53,7 @@ public class PowerupTests
     }
 
     [Fact]
-    public void Job25_ChestTakesEveryHogfishsSpikes()
+    public void ChestTakesEveryHogfishsSpikes()
     {
         game.Level(17);     // hogs at 0,5 1,5 4,5 5,5
         var hogs = game.Fish().Where(b => b.isHogfish).ToList();
@@ -67,7 +67,7 @@ public class PowerupTests
     }
 
     [Fact]
-    public void Job26_PenguinBreaksAllIceWithinFourToSevenSeconds()
+    public void PenguinBreaksAllIceWithinFourToSevenSeconds()
     {
         game.Level(34);     // goal 0: ten ice cubes, all there are
         var ice = game.Fish().Where(b => b.isIcecube).ToList();
@@ -83,7 +83,7 @@ public class PowerupTests
     }
 
     [Fact]
-    public void Job27_PaidPacksAddChargesSavedWithNoAdsForTheLargerOnes()
+    public void PaidPacksAddChargesSavedWithNoAdsForTheLargerOnes()
     {
         game.Level(2);
         Store.AnswerPaid(true);
@@ -104,7 +104,7 @@ public class PowerupTests
     }
 
     [Fact]
-    public void Job28_TutorialsGuideFixedBoardsAndCanBeSkipped()
+    public void TutorialsGuideFixedBoardsAndCanBeSkipped()
     {
         tutorials t = null;
         foreach (var n in new[] { 5, 16, 31, 1 })
