@@ -131,7 +131,7 @@ public class grid : MonoBehaviour
 			for(int x = 0; x < board.GetLength(1); x++){
 				tempID = levels.levelArray[levelManager.level, y, x];
 				if (tempID == plantID) {
-					Transform transform = (Transform)Instantiate (block [4].transform, new Vector3 (upLeftPos.x + y * xSegment / (boardWidth - 1), upLeftPos.y + x * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
+					Transform transform = Instantiate (block [4].transform, new Vector3 (upLeftPos.x + y * xSegment / (boardWidth - 1), upLeftPos.y + x * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
 					blockScript blockScript = transform.gameObject.AddComponent<blockScript>();
 					blockScript.x = y;
 					blockScript.y = x;
@@ -162,7 +162,7 @@ public class grid : MonoBehaviour
                     int random = Random.Range(0, block.Length - 1);    //pick random int, with regards to which block prefabs we have.
                     bool isDone = false;    //used to loop through our int options
 
-					Transform transform = (Transform)Instantiate(starfish.transform, new Vector3(upLeftPos.x + y * xSegment / (boardWidth - 1), upLeftPos.y + x * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
+					Transform transform = Instantiate(starfish.transform, new Vector3(upLeftPos.x + y * xSegment / (boardWidth - 1), upLeftPos.y + x * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
 					blockScript blockScript = transform.gameObject.AddComponent<blockScript>();
 
 					// Draws again until it finds a colour no earlier starfish on this board has
@@ -204,13 +204,13 @@ public class grid : MonoBehaviour
 					Transform transform;
 
 					if(tempID >= 400 && tempID < 500){
-						transform = (Transform)Instantiate (hogs[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+						transform = Instantiate (hogs[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 					}else if(randomBlockType <= 10 && tempID < 500){	//10% chance to spawn a frog, (400-499) reserved for hogs.
-						transform = (Transform)Instantiate (frogBlock[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+						transform = Instantiate (frogBlock[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 					}else if(randomBlockType > 10 && randomBlockType <= 30 && tempID < 500){	//20% chance to spawn a octo, (400-499) reserved for hogs.
-						transform = (Transform)Instantiate (octoBlock[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+						transform = Instantiate (octoBlock[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 					}else{
-						transform = (Transform)Instantiate (block[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+						transform = Instantiate (block[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 					}
 					
 					blockScript blockScript = transform.gameObject.AddComponent<blockScript>();
@@ -252,7 +252,7 @@ public class grid : MonoBehaviour
 					// The ice model sits inside the fish's "parentObject". The fish animator is
 					// held in its stopped state until the ice shatters.
 					if (tempID >= 50 && tempID <= 60) {			//spawn iceblocks
-						Transform tempIce = (Transform)Instantiate (tutorial.iceCube.transform, new Vector3 (upLeftPos.x + y * xSegment / (boardWidth - 1), upLeftPos.y + x * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
+						Transform tempIce = Instantiate (tutorial.iceCube.transform, new Vector3 (upLeftPos.x + y * xSegment / (boardWidth - 1), upLeftPos.y + x * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
 						
 						tempIce.SetParent (transform.Find ("parentObject"), false);
 						tempIce.localScale = new Vector3(170, 150, 1);	
@@ -466,7 +466,7 @@ public class grid : MonoBehaviour
 						blockScripts[x, y].visited = false;                                             //"Reset" the block
 						blockScripts[x, y].transform.localScale = new Vector3(150, 150, 1);
 						blockScripts[x, y].GetComponent<LineRenderer>().positionCount = 0;
-						blockScripts[x,y].GetComponent<blockScript>().previousFish = null;
+						blockScripts[x,y].previousFish = null;
 
 						
 						bombCooldownTime = 1f;			//cooldown on bomb explosioins
@@ -644,7 +644,7 @@ public class grid : MonoBehaviour
 			// a chest with a random ID from 0 to 2.
 			if (isStarfish) {		//always spawn random blocks until filled up
 				
-				Transform transform = (Transform)Instantiate(block[randomSpawn].transform, new Vector3(upLeftPos.x + x * xSegment / (boardWidth - 1), upLeftPos.y + y * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
+				Transform transform = Instantiate(block[randomSpawn].transform, new Vector3(upLeftPos.x + x * xSegment / (boardWidth - 1), upLeftPos.y + y * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
 				blockScript blockScript = transform.gameObject.AddComponent<blockScript>();
 
 				blockScript.x = x;
@@ -670,11 +670,11 @@ public class grid : MonoBehaviour
 				// 0–9 gives a frog and 11–30 gives an octo. Every other draw, including 10, gives
 				// a plain block.
 				if(randomBlockType < 10){
-					transform = (Transform)Instantiate (frogBlock[randomSpawn].transform, new Vector3(upLeftPos.x + x * xSegment /(boardWidth-1), upLeftPos.y + y * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+					transform = Instantiate (frogBlock[randomSpawn].transform, new Vector3(upLeftPos.x + x * xSegment /(boardWidth-1), upLeftPos.y + y * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 				}else if(randomBlockType > 10 && randomBlockType <= 30){
-					transform = (Transform)Instantiate (octoBlock[randomSpawn].transform, new Vector3(upLeftPos.x + x * xSegment /(boardWidth-1), upLeftPos.y + y * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+					transform = Instantiate (octoBlock[randomSpawn].transform, new Vector3(upLeftPos.x + x * xSegment /(boardWidth-1), upLeftPos.y + y * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 				}else{
-					transform = (Transform)Instantiate (block[randomSpawn].transform, new Vector3(upLeftPos.x + x * xSegment /(boardWidth-1), upLeftPos.y + y * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+					transform = Instantiate (block[randomSpawn].transform, new Vector3(upLeftPos.x + x * xSegment /(boardWidth-1), upLeftPos.y + y * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 				}
 
 				blockScript blockScript = transform.gameObject.AddComponent<blockScript>();
@@ -1206,7 +1206,7 @@ public class grid : MonoBehaviour
 		pointsToAdd = count * 10;
 		pointsText.text = pointsToAdd.ToString ();
 		
-		Transform points = (Transform)Instantiate (pointsPopup, lastPosition, Quaternion.identity);
+		Transform points = Instantiate (pointsPopup, lastPosition, Quaternion.identity);
 		
 		points.parent = transform;
 		points.localPosition = new Vector3 (lastPosition.x, lastPosition.y, 0);
@@ -1223,7 +1223,7 @@ public class grid : MonoBehaviour
 		// 100. For example, 5 gives 150, which becomes 200, and 6 gives 240, which becomes 300. An
 		// exact multiple of 100 still gains a full 100.
 		if (count >= 5) {		//combo
-						tempCombo = (Transform)Instantiate (combo, Vector3.zero, Quaternion.identity);
+						tempCombo = Instantiate (combo, Vector3.zero, Quaternion.identity);
 						
 						tempCombo.SetParent (transform);
 						tempCombo.localPosition = new Vector3 (Vector3.zero.x, Vector3.zero.y, 0);
