@@ -210,7 +210,7 @@ public class blockScript : MonoBehaviour {
                 //off the grid constantly lol
                 for (int i = y; i >= 0; i--)
                 {
-                    if (gridScript.blockScripts[x, i].ID != 200 && !isHogfish)
+                    if (gridScript.blockScripts[x, i].ID != gridScript.plantID && !isHogfish)
                     {
                         canBeHooked = true;
                     }
@@ -228,7 +228,7 @@ public class blockScript : MonoBehaviour {
                             // Every seaweed above, not just the first one found, plays its rustle.
                             for (int j = i; j >= 0; j--)
                             {
-                                if (gridScript.blockScripts[x, j].ID == 200)
+                                if (gridScript.blockScripts[x, j].ID == gridScript.plantID)
                                 {
                                     gridScript.blockScripts[x, j].obstacleAnimation(j);
                                     temp = true;
@@ -431,7 +431,7 @@ public class blockScript : MonoBehaviour {
     {
         rodLine rod = GameObject.Find("rodEnd").GetComponent<rodLine>();
         // A seaweed block touched by the line while no chain is held unhooks the rod.
-        if (ID == 200 && select == null)
+        if (ID == gridScript.plantID && select == null)
         {
             rod.fishHooked = false;
         }

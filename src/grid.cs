@@ -971,7 +971,7 @@ public class grid : MonoBehaviour
 	/// </summary>
 	private void dynamiteHandler(int x, int y){
 		if (x >= 0 && x < boardWidth && y >= 0 && y < boardHeigth) {
-						if (!blockScripts [x, y].isBomb && blockScripts [x, y].ID != 200) {
+						if (!blockScripts [x, y].isBomb && blockScripts [x, y].ID != plantID) {
 								if (blockScripts [x, y].isIcecube) {							//Preventing destroying ice, prevents problems down the road. (Cant get blockscript tempscript)
 										blockScript tempBlockScript = blockScripts [x, y];
 										tempBlockScript.isIcecube = false;

@@ -271,7 +271,7 @@ public class moveFinder : MonoBehaviour
         {
             for (int j = 0; j < gridScript.boardHeigth; j++)
             {
-                if (gridScript.blockScripts[i, j].ID == 200 && validRows[i, j])
+                if (gridScript.blockScripts[i, j].ID == gridScript.plantID && validRows[i, j])
                 {
                     // The inner scan runs from the 200 block to the top, so later 200 blocks in
                     // the same column are already false and are skipped.
@@ -345,7 +345,7 @@ public class moveFinder : MonoBehaviour
                 {
                     gridScript.blockScripts[i, j].anim.SetTrigger("Grow");
                 }
-                else if (gridScript.blockScripts[i, j].ID != 200 && !gridScript.blockScripts[i, j].isIcecube)
+                else if (gridScript.blockScripts[i, j].ID != gridScript.plantID && !gridScript.blockScripts[i, j].isIcecube)
                 {
                     gridScript.blockScripts[i, j].anim.SetTrigger("downLight");
                 }

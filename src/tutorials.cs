@@ -134,9 +134,9 @@ public class tutorials : MonoBehaviour
 					blockScript temp = tempStar.gameObject.AddComponent<blockScript> ();
 					temp.x = i;
 					temp.y = j;
-					temp.ID = tempmap [i, j] - 300;
+					temp.ID = tempmap [i, j] - starfishID;
 					SpriteRenderer[] tempSprites = tempStar.GetComponentsInChildren<SpriteRenderer> ();
-					tempSprites [0].sprite = gridScript.starfishSprites [tempmap [i, j] - 300];
+					tempSprites [0].sprite = gridScript.starfishSprites [tempmap [i, j] - starfishID];
 					temp.isStarfish = true;
 					temp.visited = false;
 					temp.blockActive = false;
@@ -150,12 +150,12 @@ public class tutorials : MonoBehaviour
 					int tempID = tempmap [i, j];
 					bool icecube = false;
 					bool octo = UnityEngine.Random.Range (0, 100) < 30;
-					if (tempID >= 50 && tempID < 400) {
+					if (tempID >= 50 && tempID < hogID) {
 						tempID -= 50;
 						icecube = true;
 					}
-					if (tempID >= 400) {
-						tempID -= 400;
+					if (tempID >= hogID) {
+						tempID -= hogID;
 					}
 					Transform tempBlock;
 					if (tempmap [i, j] >= hogID) {
@@ -897,7 +897,7 @@ public class tutorials : MonoBehaviour
 	{
 		for (int i = 0; i < level1.GetLength (0); i++) {
 			for (int j = 0; j < level1.GetLength (1); j++) {
-				if (gridScript.blockScripts [i, j].ID != 200) {
+				if (gridScript.blockScripts [i, j].ID != plantID) {
 					gridScript.blockScripts [i, j].blockActive = unblock;
 				}
 			}
