@@ -135,7 +135,7 @@ public class blockScript : MonoBehaviour {
         }
 
         //used to wait for seaweed animation
-        bool temp = false;
+        bool rustled = false;
         bool shouldHog = true;
         //now that mouse can only be over one block at a time in 2d.. no need for system of rays and stuff
         if (select && Input.GetMouseButton(0) && blockActive && !isBomb)
@@ -231,10 +231,10 @@ public class blockScript : MonoBehaviour {
                                 if (gridScript.blockScripts[x, j].ID == gridScript.plantID)
                                 {
                                     gridScript.blockScripts[x, j].obstacleAnimation(j);
-                                    temp = true;
+                                    rustled = true;
                                 }
                             }
-                            if (temp)
+                            if (rustled)
                             {
                                 GameObject.Find("Rustle").GetComponent<AudioSource>().Play();
                             }

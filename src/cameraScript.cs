@@ -22,10 +22,10 @@ public class cameraScript : MonoBehaviour
     /// </summary>
     IEnumerator Shake()
     {   
-        GameObject temp = GameObject.Find("container");
+        GameObject container = GameObject.Find("container");
         AudioSource explosion = Camera.main.GetComponent<AudioSource>();
         explosion.Play();
-        temp.transform.DOShakePosition(1.5f, 50, 100, 90, false, true);
+        container.transform.DOShakePosition(1.5f, 50, 100, 90, false, true);
         yield return new WaitForEndOfFrame();
     }
 }

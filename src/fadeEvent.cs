@@ -33,27 +33,27 @@ public class fadeEvent : MonoBehaviour {
 
     IEnumerator halfFadeEnum(bool fade)
     {
-        float temp = color.a;
+        float alpha = color.a;
         if (fade)
         {
             // Steps alpha by 0.15 every 0.01 s of real time, so it runs while paused; from 0 it
             // stops after 0.75.
-            while(temp < 0.82f)
+            while(alpha < 0.82f)
             {
-                color.a = temp;
+                color.a = alpha;
                 secondImage.color = color;
-                temp += 0.15f;
+                alpha += 0.15f;
                 yield return new WaitForSecondsRealtime(0.01f);
             }
         }
 
         else {
             // Runs to just below 0, so the last value set is 0.
-            while (temp >= 0f)
+            while (alpha >= 0f)
             {
-                color.a = temp;
+                color.a = alpha;
                 secondImage.color = color;
-                temp -= 0.15f;
+                alpha -= 0.15f;
                 yield return new WaitForSecondsRealtime(0.01f);
             }
         }

@@ -124,17 +124,14 @@ public class grid : MonoBehaviour
 		// One flag per starfish colour, so each colour is handed out once per board.
 		int[] isDesiredFish = new int[4];		//4 set for the amount of ID´s we have (RED,WHITE,YELLOW,PINK)
 
-		// The outer index y walks the first dimension (width) and the inner index x walks the
-		// second (height). The names are swapped relative to position, so board[y, x] is column y,
-		// row x.
-		for (int y = 0; y < board.GetLength(0); y++) {
-			for(int x = 0; x < board.GetLength(1); x++){
-				tempID = levels.levelArray[levelManager.level, y, x];
+		for (int x = 0; x < board.GetLength(0); x++) {
+			for(int y = 0; y < board.GetLength(1); y++){
+				tempID = levels.levelArray[levelManager.level, x, y];
 				if (tempID == plantID) {
-					Transform transform = Instantiate (block [4].transform, new Vector3 (upLeftPos.x + y * xSegment / (boardWidth - 1), upLeftPos.y + x * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
+					Transform transform = Instantiate (block [4].transform, new Vector3 (upLeftPos.x + x * xSegment / (boardWidth - 1), upLeftPos.y + y * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
 					blockScript blockScript = transform.gameObject.AddComponent<blockScript>();
-					blockScript.x = y;
-					blockScript.y = x;
+					blockScript.x = x;
+					blockScript.y = y;
 					blockScript.ID = plantID;
 					blockScript.visited = false;
 					blockScript.blockActive = false;
@@ -144,8 +141,8 @@ public class grid : MonoBehaviour
 					transform.SetParent(this.transform);
 					
 					transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, 0);
-					transform.name = "Block[X:" + y + "Y:" + x + "]ID:" + plantID;
-					board[y, x] = plantID;
+					transform.name = "Block[X:" + x + "Y:" + y + "]ID:" + plantID;
+					board[x, y] = plantID;
 
 					SpriteRenderer[] renderers = transform.GetComponentsInChildren<SpriteRenderer>();
 					// A plant shows only its first sprite at a random size. The other two are
@@ -162,7 +159,7 @@ public class grid : MonoBehaviour
                     int random = Random.Range(0, block.Length - 1);    //pick random int, with regards to which block prefabs we have.
                     bool isDone = false;    //used to loop through our int options
 
-					Transform transform = Instantiate(starfish.transform, new Vector3(upLeftPos.x + y * xSegment / (boardWidth - 1), upLeftPos.y + x * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
+					Transform transform = Instantiate(starfish.transform, new Vector3(upLeftPos.x + x * xSegment / (boardWidth - 1), upLeftPos.y + y * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
 					blockScript blockScript = transform.gameObject.AddComponent<blockScript>();
 
 					// Draws again until it finds a colour no earlier starfish on this board has
@@ -179,8 +176,8 @@ public class grid : MonoBehaviour
 						}
 					}
 
-					blockScript.x = y;
-					blockScript.y = x;
+					blockScript.x = x;
+					blockScript.y = y;
 					blockScript.isStarfish = true;
 					blockScript.visited = false;
 					blockScript.blockActive = true;
@@ -190,8 +187,8 @@ public class grid : MonoBehaviour
 					transform.SetParent(this.transform);
 					
 					transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, 0);
-					transform.name = "Block[X:" + y + "Y:" + x + "]ID:" + starfishID;
-					board[y, x] = starfishID;
+					transform.name = "Block[X:" + x + "Y:" + y + "]ID:" + starfishID;
+					board[x, y] = starfishID;
 
 				}else{												    //spawn a random block
 
@@ -204,19 +201,19 @@ public class grid : MonoBehaviour
 					Transform transform;
 
 					if(tempID >= 400 && tempID < 500){
-						transform = Instantiate (hogs[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+						transform = Instantiate (hogs[random].transform, new Vector3(upLeftPos.x + x * xSegment /(boardWidth-1), upLeftPos.y + y * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 					}else if(randomBlockType <= 10 && tempID < 500){	//10% chance to spawn a frog, (400-499) reserved for hogs.
-						transform = Instantiate (frogBlock[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+						transform = Instantiate (frogBlock[random].transform, new Vector3(upLeftPos.x + x * xSegment /(boardWidth-1), upLeftPos.y + y * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 					}else if(randomBlockType > 10 && randomBlockType <= 30 && tempID < 500){	//20% chance to spawn a octo, (400-499) reserved for hogs.
-						transform = Instantiate (octoBlock[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+						transform = Instantiate (octoBlock[random].transform, new Vector3(upLeftPos.x + x * xSegment /(boardWidth-1), upLeftPos.y + y * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 					}else{
-						transform = Instantiate (block[random].transform, new Vector3(upLeftPos.x + y * xSegment /(boardWidth-1), upLeftPos.y + x * ySegment /(boardHeigth-1), 0), Quaternion.identity);
+						transform = Instantiate (block[random].transform, new Vector3(upLeftPos.x + x * xSegment /(boardWidth-1), upLeftPos.y + y * ySegment /(boardHeigth-1), 0), Quaternion.identity);
 					}
 					
 					blockScript blockScript = transform.gameObject.AddComponent<blockScript>();
 					
-					blockScript.x = y;
-					blockScript.y = x;
+					blockScript.x = x;
+					blockScript.y = y;
 					blockScript.ID = random;
 					blockScript.visited = false;
 					blockScript.blockActive = true;
@@ -252,7 +249,7 @@ public class grid : MonoBehaviour
 					// The ice model sits inside the fish's "parentObject". The fish animator is
 					// held in its stopped state until the ice shatters.
 					if (tempID >= 50 && tempID <= 60) {			//spawn iceblocks
-						Transform tempIce = Instantiate (tutorial.iceCube.transform, new Vector3 (upLeftPos.x + y * xSegment / (boardWidth - 1), upLeftPos.y + x * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
+						Transform tempIce = Instantiate (tutorial.iceCube.transform, new Vector3 (upLeftPos.x + x * xSegment / (boardWidth - 1), upLeftPos.y + y * ySegment / (boardHeigth - 1), 0), Quaternion.identity);
 						
 						tempIce.SetParent (transform.Find ("parentObject"), false);
 						tempIce.localScale = new Vector3(170, 150, 1);	
@@ -266,8 +263,8 @@ public class grid : MonoBehaviour
 						
 					}
 					
-					transform.name = "Block[X:" + y + "Y:" + x + "]ID:" + random;
-					board[y, x] = random;
+					transform.name = "Block[X:" + x + "Y:" + y + "]ID:" + random;
+					board[x, y] = random;
 				}
 			}
 		}
@@ -292,31 +289,31 @@ public class grid : MonoBehaviour
 		for (int i = board.GetLength(1) - 1; i >= 0; i--) {
 			for(int j = 0; j < board.GetLength(0); j++){
 				if (blockScripts[j, i] != null) {
-					Animator temp = blockScripts [j, i].GetComponentInChildren<Animator> ();
+					Animator animator = blockScripts [j, i].GetComponentInChildren<Animator> ();
 					if (board [j, i] == plantID) {
-							temp.SetTrigger ("Shrink");
+							animator.SetTrigger ("Shrink");
 
 					} else if (blockScripts [j, i].ID >= 100 && blockScripts [j, i].ID != starfishID) {
 							blockScripts [j, i].spawnBombBubbles ();
-							temp.SetTrigger ("Fade");
+							animator.SetTrigger ("Fade");
 					} else if (blockScripts [j, i].isStarfish) {
-							temp.SetTrigger("Shrink");
+							animator.SetTrigger("Shrink");
 					} else if (blockScripts [j, i].isIcecube) {
-							temp.SetTrigger("Shrink");
+							animator.SetTrigger("Shrink");
 					}else {
-							temp.SetTrigger ("Destroy");
+							animator.SetTrigger ("Destroy");
 					}
 
 					if (blockScripts [j, i].transform.localScale.x < 110) {
 						blockScripts [j, i].transform.localScale *= 0;
 					}
 					
-					Destroy( temp.gameObject.GetComponentInParent<LineRenderer>());
+					Destroy( animator.gameObject.GetComponentInParent<LineRenderer>());
 					rod.fishHooked = false;
 
 					// The 6 s delay lets the shrink, fade or destroy animation play before the
 					// object goes.
-					Destroy(temp.transform.parent.gameObject, 6f);
+					Destroy(animator.transform.parent.gameObject, 6f);
 					Destroy (blockScripts [j, i]);
 				}
 			}
@@ -567,9 +564,9 @@ public class grid : MonoBehaviour
 					Vector2 botRightPos = new Vector2 (botRight.position.x, botRight.position.y);
 					float ySegment = botRightPos.y - upLeftPos.y;
 			
-					int temp = tempY; bool isDone = false;
+					int rowsAbove = tempY; bool isDone = false;
 					float listDelay = 0f;
-					for (int i = 0; i < temp; i++) {		//Each iteration represents a fall down a space. Continues til it hits bottom or a plant / icecube
+					for (int i = 0; i < rowsAbove; i++) {		//Each iteration represents a fall down a space. Continues til it hits bottom or a plant / icecube
 
 						if (tempY > 0 && board [tempX, tempY - 1] != plantID ) {
 							// Each block in the column waits 0.1 s longer than the one below it,

@@ -26,15 +26,15 @@ public class pauseButton : MonoBehaviour {
         // over into the next scene.
         Time.timeScale = 1;
 
-        bgmManager temp = GameObject.Find("BGM").GetComponent<bgmManager>();
-        levelManager testScript = GameObject.Find("levelManager").GetComponent<levelManager>();
-        testScript.isTutorial = false;     // Set the tutotial boolean to false when we run for real
-        temp.bgmStop();              // Stop the gameplay music
+        bgmManager bgm = GameObject.Find("BGM").GetComponent<bgmManager>();
+        levelManager manager = GameObject.Find("levelManager").GetComponent<levelManager>();
+        manager.isTutorial = false;     // Set the tutorial boolean to false when we run for real
+        bgm.bgmStop();              // Stop the gameplay music
         // LoadScene finishes at the next frame, so the Grid found just below is still the current
         // scene's.
         UnityEngine.SceneManagement.SceneManager.LoadScene(2);
-        grid temp2 = GameObject.Find("Grid").GetComponent<grid>();
-        temp2.gameStarted = false;
+        grid gridScript = GameObject.Find("Grid").GetComponent<grid>();
+        gridScript.gameStarted = false;
     }
 
     public void toMainMenuAnim()
@@ -46,10 +46,10 @@ public class pauseButton : MonoBehaviour {
     {
         Time.timeScale = 1;
 
-        levelManager testScript = GameObject.Find("levelManager").GetComponent<levelManager>();
-        testScript.isTutorial = false;     // Set the tutotial boolean to false when we run for real
-        grid temp2 = GameObject.Find("Grid").GetComponent<grid>();
-        temp2.gameStarted = false;
+        levelManager manager = GameObject.Find("levelManager").GetComponent<levelManager>();
+        manager.isTutorial = false;     // Set the tutorial boolean to false when we run for real
+        grid gridScript = GameObject.Find("Grid").GetComponent<grid>();
+        gridScript.gameStarted = false;
         // Loads in the background but holds activation until the fade and the waits are done.
         AsyncOperation async = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(2);
         async.allowSceneActivation = false;
@@ -66,8 +66,8 @@ public class pauseButton : MonoBehaviour {
         // Extra pause so the fade-in can play before the scene switches.
         yield return new WaitForSeconds(4f);
 
-        bgmManager temp = GameObject.Find("BGM").GetComponent<bgmManager>();
-        temp.bgmPlay();
+        bgmManager bgm = GameObject.Find("BGM").GetComponent<bgmManager>();
+        bgm.bgmPlay();
 
         async.allowSceneActivation = true;
     }
@@ -78,8 +78,8 @@ public class pauseButton : MonoBehaviour {
     /// </summary>
     public void closeWindow()
     {
-        grid temp = GameObject.Find("Grid").GetComponent<grid>();
-        if (temp.gameStarted)
+        grid gridScript = GameObject.Find("Grid").GetComponent<grid>();
+        if (gridScript.gameStarted)
         {
             fadeEvent fader = GameObject.Find("fadeSprite").GetComponent<fadeEvent>();
             if (clicked)

@@ -227,8 +227,8 @@ public class powerupScript : MonoBehaviour{
                     Destroy(gridScript.blockScripts[x, y].GetComponent<LineRenderer>());
 
                     // Stop animation playback
-                    Animator temp = gridScript.blockScripts[x, y].GetComponentInChildren<Animator>();
-                    temp.StopPlayback();
+                    Animator animator = gridScript.blockScripts[x, y].GetComponentInChildren<Animator>();
+                    animator.StopPlayback();
 
                     // HIDE POWERUP MESSAGE AND UPDATE POWERUP STATE
                     popupMessage.DOScaleY(0, 0.5f);
@@ -419,9 +419,9 @@ public class powerupScript : MonoBehaviour{
             {
                 if (gridScript.blockScripts[i, j])
                 {
-                    SphereCollider temp = gridScript.blockScripts[i, j].GetComponent<SphereCollider>();
-                    if (temp && disable) temp.radius = 0;
-                    else if (temp && !disable) temp.radius = 0.6f;
+                    SphereCollider sphere = gridScript.blockScripts[i, j].GetComponent<SphereCollider>();
+                    if (sphere && disable) sphere.radius = 0;
+                    else if (sphere && !disable) sphere.radius = 0.6f;
                 }
             }
         }
@@ -437,7 +437,7 @@ public class powerupScript : MonoBehaviour{
         // Wait chest to be opened
         yield return new WaitForSeconds(0.3f);
 
-        bool x = true;
+        bool playSound = true;
 
         // Loop to kill the hogs
         for (int j = 0; j < 7; j++)
@@ -475,14 +475,14 @@ public class powerupScript : MonoBehaviour{
                     }
                 }
                 // The sound restarts on every second cell.
-                if (x)
+                if (playSound)
                 {
                     britva.Play();
-                    x = !x;
+                    playSound = !playSound;
                 }
                 else
                 {
-                    x = !x;
+                    playSound = !playSound;
                 }
                 yield return new WaitForSeconds(0.09f);
             }

@@ -34,7 +34,7 @@ public class tutorials : MonoBehaviour
 	public Text mooreyText;
 	Vector3 panelScale;
 	Vector3 mooreyScale;
-	Coroutine temp;
+	Coroutine talk;
 
 
 	public bool touchedHog = false;
@@ -90,8 +90,8 @@ public class tutorials : MonoBehaviour
 
 	public void genBoard ()
 	{
-		float distance = botRight.position.x - upLeft.position.x;
-		float zdistance = botRight.position.y - upLeft.position.y;
+		float xSegment = botRight.position.x - upLeft.position.x;
+		float ySegment = botRight.position.y - upLeft.position.y;
 		Vector3 tempos = new Vector3 (0, 0, 1);
 		int[,] tempmap = new int[6, 7];
 		if (gridScript.levelManager.level == 1) {
@@ -109,14 +109,14 @@ public class tutorials : MonoBehaviour
 		for (int i = 0; i < tempmap.GetLength(0); i++) {
 			for (int j = 0; j < tempmap.GetLength(1); j++) {
 				if (tempmap [i, j] == plantID) {
-					Transform tempPlant = Instantiate (gridScript.block [4].transform, new Vector3 (upLeft.position.x + i * distance / (gridScript.boardWidth - 1), upLeft.position.y + j * zdistance / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
-					blockScript temp = tempPlant.gameObject.AddComponent<blockScript> ();
-					temp.x = i;
-					temp.y = j;
-					temp.ID = plantID;
-					temp.visited = false;
-					temp.blockActive = false;
-					temp.isMoving = false;
+					Transform tempPlant = Instantiate (gridScript.block [4].transform, new Vector3 (upLeft.position.x + i * xSegment / (gridScript.boardWidth - 1), upLeft.position.y + j * ySegment / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
+					blockScript blockScript = tempPlant.gameObject.AddComponent<blockScript> ();
+					blockScript.x = i;
+					blockScript.y = j;
+					blockScript.ID = plantID;
+					blockScript.visited = false;
+					blockScript.blockActive = false;
+					blockScript.isMoving = false;
 					tempPlant.SetParent (transform);
 					tempPlant.localPosition = new Vector3 (tempPlant.localPosition.x, tempPlant.localPosition.y, 0);
 					tempPlant.name = "Block[X:" + i + "Y:" + j + "]ID:" + plantID;
@@ -130,17 +130,17 @@ public class tutorials : MonoBehaviour
 					tempSprites [2].transform.localPosition = tempSprites [2].transform.localPosition - new Vector3 (UnityEngine.Random.Range (100f, 200f), 0, UnityEngine.Random.Range (-1f, 1f));
 				}
 				else if (tempmap [i, j] >= starfishID && tempmap [i, j] < (starfishID + 10)) {
-					Transform tempStar = Instantiate (gridScript.starfish.transform, new Vector3 (gridScript.upLeft.position.x + i * distance / (gridScript.boardWidth - 1), gridScript.upLeft.position.y + j * zdistance / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
-					blockScript temp = tempStar.gameObject.AddComponent<blockScript> ();
-					temp.x = i;
-					temp.y = j;
-					temp.ID = tempmap [i, j] - starfishID;
+					Transform tempStar = Instantiate (gridScript.starfish.transform, new Vector3 (gridScript.upLeft.position.x + i * xSegment / (gridScript.boardWidth - 1), gridScript.upLeft.position.y + j * ySegment / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
+					blockScript blockScript = tempStar.gameObject.AddComponent<blockScript> ();
+					blockScript.x = i;
+					blockScript.y = j;
+					blockScript.ID = tempmap [i, j] - starfishID;
 					SpriteRenderer[] tempSprites = tempStar.GetComponentsInChildren<SpriteRenderer> ();
 					tempSprites [0].sprite = gridScript.starfishSprites [tempmap [i, j] - starfishID];
-					temp.isStarfish = true;
-					temp.visited = false;
-					temp.blockActive = false;
-					temp.isMoving = false;
+					blockScript.isStarfish = true;
+					blockScript.visited = false;
+					blockScript.blockActive = false;
+					blockScript.isMoving = false;
 					tempStar.SetParent (transform);
 					tempStar.localPosition = new Vector3 (tempStar.localPosition.x, tempStar.localPosition.y, 0);
 					tempStar.name = "Block[X:" + i + "Y:" + j + "]ID:" + starfishID;
@@ -159,37 +159,37 @@ public class tutorials : MonoBehaviour
 					}
 					Transform tempBlock;
 					if (tempmap [i, j] >= hogID) {
-						tempBlock = Instantiate (gridScript.hogs [tempID].transform, new Vector3 (gridScript.upLeft.position.x + i * distance / (gridScript.boardWidth - 1), gridScript.upLeft.position.y + j * zdistance / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
+						tempBlock = Instantiate (gridScript.hogs [tempID].transform, new Vector3 (gridScript.upLeft.position.x + i * xSegment / (gridScript.boardWidth - 1), gridScript.upLeft.position.y + j * ySegment / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
 					}
 					else if (octo) {
-						tempBlock = Instantiate (gridScript.octoBlock [tempID].transform, new Vector3 (gridScript.upLeft.position.x + i * distance / (gridScript.boardWidth - 1), gridScript.upLeft.position.y + j * zdistance / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
+						tempBlock = Instantiate (gridScript.octoBlock [tempID].transform, new Vector3 (gridScript.upLeft.position.x + i * xSegment / (gridScript.boardWidth - 1), gridScript.upLeft.position.y + j * ySegment / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
 					} else {
-						tempBlock = Instantiate (gridScript.block [tempID].transform, new Vector3 (gridScript.upLeft.position.x + i * distance / (gridScript.boardWidth - 1), gridScript.upLeft.position.y + j * zdistance / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
+						tempBlock = Instantiate (gridScript.block [tempID].transform, new Vector3 (gridScript.upLeft.position.x + i * xSegment / (gridScript.boardWidth - 1), gridScript.upLeft.position.y + j * ySegment / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
 					}
-					blockScript temp = tempBlock.gameObject.AddComponent<blockScript> ();
-					temp.x = i;
-					temp.y = j;
-					temp.ID = tempID;
-					temp.visited = false;
-					temp.blockActive = false;
-					temp.isMoving = false;
+					blockScript blockScript = tempBlock.gameObject.AddComponent<blockScript> ();
+					blockScript.x = i;
+					blockScript.y = j;
+					blockScript.ID = tempID;
+					blockScript.visited = false;
+					blockScript.blockActive = false;
+					blockScript.isMoving = false;
 					if (tempmap [i, j] >= hogID) {
-						temp.isHogfish = true;
-						temp.gameObject.tag = "hog";
+						blockScript.isHogfish = true;
+						blockScript.gameObject.tag = "hog";
 					}
 					tempBlock.SetParent (transform);
 					tempBlock.localPosition = new Vector3 (tempBlock.localPosition.x, tempBlock.localPosition.y, 0);
 					if (icecube) {
-						Transform temp2 = Instantiate (iceCube.transform, new Vector3 (gridScript.upLeft.position.x + i * distance / (gridScript.boardWidth - 1), gridScript.upLeft.position.y + j * zdistance / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
-					temp2.SetParent (tempBlock.Find ("parentObject"), false);
-						temp2.localScale = new Vector3 (170, 150, 1);
-						temp.isIcecube = true;
-						temp.tag = "icecube";
-						temp.iceCubeObject = temp2.gameObject;
-						temp.anim = temp.GetComponentInChildren<Animator> ();
-						temp.animIce = temp.iceCubeObject.GetComponent<Animator> ();
-						temp.anim.SetTrigger ("Stope");
-					temp.anim.SetBool("Stope2", true);
+						Transform tempIce = Instantiate (iceCube.transform, new Vector3 (gridScript.upLeft.position.x + i * xSegment / (gridScript.boardWidth - 1), gridScript.upLeft.position.y + j * ySegment / (gridScript.boardHeigth - 1), 0), Quaternion.identity);
+					tempIce.SetParent (tempBlock.Find ("parentObject"), false);
+						tempIce.localScale = new Vector3 (170, 150, 1);
+						blockScript.isIcecube = true;
+						blockScript.tag = "icecube";
+						blockScript.iceCubeObject = tempIce.gameObject;
+						blockScript.anim = blockScript.GetComponentInChildren<Animator> ();
+						blockScript.animIce = blockScript.iceCubeObject.GetComponent<Animator> ();
+						blockScript.anim.SetTrigger ("Stope");
+					blockScript.anim.SetBool("Stope2", true);
 					}
 					tempBlock.name = "Block[X:" + i + "Y:" + j + "]ID:" + tempmap [i, j];
 					gridScript.board [i, j] = tempmap [i, j];
@@ -257,7 +257,7 @@ public class tutorials : MonoBehaviour
 		yield return new WaitForSeconds (0.2f);
 		yield return new WaitForSeconds (1);
 		mooreyTextPanel.DOScale (panelScale, 0.2f);
-		temp = StartCoroutine (mooreyTalk (message [2], true));
+		talk = StartCoroutine (mooreyTalk (message [2], true));
 		while (!stepCompleted) {
 			if (Input.GetMouseButtonDown (0)) {
 			}
@@ -967,7 +967,7 @@ public class tutorials : MonoBehaviour
 			moorey.transform.DOScale (new Vector3 (0, 0, 1), 0.5f);
 		}
 
-		temp = null;
+		talk = null;
 	}
 
 	public void seaweedAnimation (Vector3 offset)
