@@ -628,7 +628,7 @@ public class levelManager : MonoBehaviour {
             progress = (Time.time - startTime);
             // The score climbs over 1 s and is floored to hundreds. For example, a score of 1234
             // at progress 0.5 shows 600.
-            levelInfo.scoreText.text = ((int)((levelInfo.scoreGUI.score) * progress / 1 / 100) * 100).ToString();
+            levelInfo.scoreText.text = ((int)((levelInfo.scoreGUI.score) * progress / 100) * 100).ToString();
             myAudio.Play();
             yield return new WaitForSeconds(0.05f);
         }
