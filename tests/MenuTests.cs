@@ -43,7 +43,7 @@ public class MenuTests
         Assert.Equal("~~~~~~~~~~~~~~~ D:<", game.Text("Savvatext"));
     }
 
-    // a first start opens level 1 only; once it is won, a new run opens level 2 and shows level 1's stars.
+    // A first start opens level 1 only; once it is won, a new run opens level 2 and shows level 1's stars.
     [Fact]
     public void MapOpensSavedLevelsWithTheirStars()
     {
@@ -114,7 +114,7 @@ public class MenuTests
         Assert.Contains("image Mute: muteOff", game.Show());
     }
 
-    // the music slider sets the BGM source's volume; the sound slider sets the listener's.
+    // The music slider sets the BGM source's volume; the sound slider sets the listener's.
     [Fact]
     public void SlidersSetMusicAndSoundVolume()
     {
@@ -125,7 +125,7 @@ public class MenuTests
         Assert.Equal(0.6f, AudioListener.volume);
     }
 
-    // a name typed once with no saved data is shown again on the next start; an emptied field gets the placeholder.
+    // A name typed once with no saved data is shown again on the next start; an emptied field gets the placeholder.
     [Fact]
     public void TypedNameIsSavedAndShownOnTheNextStart()
     {
